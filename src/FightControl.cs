@@ -135,6 +135,8 @@ public class FightControl : MonoBehaviour
                 // input returns to 0, so a held punch counts once.
                 if (!PlayerIsAttack && PlayerInput != 0 && PlayerInput != 1)
                 {
+                    // This tick's block roll decides this punch; AnimationScript reads it too.
+                    this.EnemyBlockSuccessCheck = this.EnemyBlockSuccess;
                     //방어 체크가 없으면 0.5 * WaitingTime 후에 피격 처리
                     if (!EnemyBlockSuccessCheck)
                     {
