@@ -143,6 +143,15 @@ public class FightControl : MonoBehaviour
                         // When EnemyBlockSuccessCheck is true, the combo still rises but no damage
                         // is applied.
                         Invoke("EnemyGotPunch", 0.5f * WaitingTime); 
+                        if (this.GameMode == 2)
+                        {
+                            // 무한모드: 들어간 펀치의 데미지만큼 점수, 최고점수 저장
+                            this.PlayerScore += this.PlayerPower;
+                            if (this.PlayerScore > PlayerPrefs.GetInt("HighScore"))
+                            {
+                                PlayerPrefs.SetInt("HighScore", this.PlayerScore);
+                            }
+                        }
                     }
                     this.PlayerCombo++; 
                     PlayerIsAttack = true;
