@@ -23,16 +23,43 @@ public class InputControl : MonoBehaviour
 
     void FixedUpdate()
     {
-        if (Input.GetKey(KeyCode.Space)) this.PlayerInput = 1;
-        else if (Input.GetKey(KeyCode.LeftArrow)) this.PlayerInput = 2;
-        else if (Input.GetKey(KeyCode.RightArrow)) this.PlayerInput = 3;
-        else if (Input.GetKey(KeyCode.DownArrow)) this.PlayerInput = 4;
-        else this.PlayerInput = 0;
+        if (Input.GetKey(KeyCode.Space))
+        {
+            this.PlayerInput = 1;
+        }
+        else if (Input.GetKey(KeyCode.LeftArrow))
+        {
+            this.PlayerInput = 2;
+        }
+        else if (Input.GetKey(KeyCode.RightArrow))
+        {
+            this.PlayerInput = 3;
+        }
+        else if (Input.GetKey(KeyCode.DownArrow))
+        {
+            this.PlayerInput = 4;
+        }
+        else
+        {
+            this.PlayerInput = 0;
+        }
 
-        if (Input.GetKey(KeyCode.F1)) this.TestInput = 1;
-        else if (Input.GetKey(KeyCode.F2)) this.TestInput = 2;
-        else if (Input.GetKey(KeyCode.F3)) this.TestInput = 3;
-        else this.TestInput = 0;
+        if (Input.GetKey(KeyCode.F1))
+        {
+            this.TestInput = 1;
+        }
+        else if (Input.GetKey(KeyCode.F2))
+        {
+            this.TestInput = 2;
+        }
+        else if (Input.GetKey(KeyCode.F3))
+        {
+            this.TestInput = 3;
+        }
+        else
+        {
+            this.TestInput = 0;
+        }
 
         // The count stays at 0 while the enemy attacks.
         if (this.RoundTimeCounting > 0)
