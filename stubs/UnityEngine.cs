@@ -70,7 +70,12 @@ namespace UnityEngine
 
         public void SendMessage(string methodName, object value = null)
         {
-            if (!components.ToArray().Aggregate(false, (found, c) => c.Call(methodName, value) | found))
+            bool received = false;
+            foreach (var component in components.ToArray())
+            {
+                received |= component.Call(methodName, value);
+            }
+            if (!received)
             {
                 Console.WriteLine($"SendMessage {methodName} has no receiver on {name}");
             }
