@@ -22,9 +22,10 @@ public static class Program
             {
                 Command(words);
             }
-            catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException)
+            catch (Exception e)
             {
-                Console.WriteLine($"cannot read '{line}': {e.Message}");
+                // A bad number or a script's error is reported, as Unity logs it, and play goes on.
+                Console.WriteLine($"{line}: {e.GetType().Name}: {e.Message}");
             }
         }
     }
