@@ -484,7 +484,7 @@ public class AnimationScript : MonoBehaviour
     void EnemyGotPunch()
     {
 
-        HitEffectObj2.GetComponent<SpriteRenderer>().color = new Color(256, 256, 256, HitTransparent);
+        HitEffectObj2.GetComponent<SpriteRenderer>().color = new Color32(255, 255, 255, HitTransparent);
 
         // Reads PlayerInput when the call runs, 0.2 s after the punch; if input has already
         // changed, the sprite keeps its last position.
