@@ -27,7 +27,7 @@ public class AnimationScript : MonoBehaviour
     public int ClothesNumber;
     public int GameMode;
 
-    private Vector3 move;
+    private Vector3 CameraPosition;
     private Vector3 gloves;
 
     private Vector3 EnemyPosition;
@@ -78,7 +78,7 @@ public class AnimationScript : MonoBehaviour
     void Start()
     {
         //Positions
-        move = PlayerCamera.transform.position;
+        CameraPosition = PlayerCamera.transform.position;
         gloves = Player.transform.position;
         EnemyPosition = Enemy.transform.position;
 
@@ -154,7 +154,7 @@ public class AnimationScript : MonoBehaviour
             Enemy.GetComponent<UnityArmatureComponent>().animation.Play("FightIdle" + Hurt, -1);
             Player.GetComponent<UnityArmatureComponent>().animation.Play("Idle", -1);
 
-            PlayerCamera.transform.position = move;
+            PlayerCamera.transform.position = CameraPosition;
             PlayerCamera.transform.rotation = Quaternion.Euler(0, 0, 0);
             Player.transform.position = gloves;
 
@@ -169,7 +169,7 @@ public class AnimationScript : MonoBehaviour
 
             // Sways the camera in a small loop around its start position while both fighters
             // stand.
-            PlayerCamera.transform.position = move + new Vector3(0.1f*Mathf.Sin(5*Time.time), 0.1f*Mathf.Sin(5*Time.time - 1), 0.25f*Mathf.Cos(5*Time.time));
+            PlayerCamera.transform.position = CameraPosition + new Vector3(0.1f*Mathf.Sin(5*Time.time), 0.1f*Mathf.Sin(5*Time.time - 1), 0.25f*Mathf.Cos(5*Time.time));
 
             // Lerp eases the gloves and the opponent back to their start positions after a hit
             // pushed them away.
