@@ -8,7 +8,7 @@ public class EnemyBar : MonoBehaviour
 {
     public static int maxHealthEnemy;
     public float currentHealthEnemy = maxHealthEnemy;
-    private bool b = true;
+    private bool firstUpdate = true;
 
     public float barEnemy;
 
@@ -37,7 +37,7 @@ public class EnemyBar : MonoBehaviour
         
         // On the first frame, the current HP is taken as the maximum and the bar's designed width
         // as full width; HP already below max at that point would read as full.
-        if(b == true)
+        if(firstUpdate == true)
         {
             currentHealthEnemy = DataControl.GetComponent<FightControl>().EnemyHP;
             maxHealthEnemy = DataControl.GetComponent<FightControl>().EnemyHP;
@@ -46,7 +46,7 @@ public class EnemyBar : MonoBehaviour
 
             rectSpace = HealthBarEnemy.sizeDelta.x;
 
-            b = false;
+            firstUpdate = false;
         }
 
         currentHealthEnemy = DataControl.GetComponent<FightControl>().EnemyHP;

@@ -22,7 +22,7 @@ public class TargetDisplayControl : MonoBehaviour
             TargetIcon : 타겟 게임오브젝트 변수
             Target : 일반모드일 때 스프라이트 변수
             Arrow : 튜토리얼 모드일 때 스프라이트 변수
-            b : bool형 변수
+            firstUpdate : bool형 변수
     */
 
     public int EnemyHP, PlayerHP, EnemyNextAttack;
@@ -33,7 +33,7 @@ public class TargetDisplayControl : MonoBehaviour
     public int GameMode;
     public int LevelNumber;
     private Vector3 targetPosition;
-    private bool b = true; // 한번만 실행하기 위한 변수
+    private bool firstUpdate = true; // 한번만 실행하기 위한 변수
 
 
     private void Start(){
@@ -61,10 +61,10 @@ public class TargetDisplayControl : MonoBehaviour
 
         // This runs on the first Update only. The timer value read on that frame becomes
         // RoundTimeMax, the reference the fade below is scaled against.
-        if(b){
+        if(firstUpdate){
             RoundTimeCounting = DataControl.GetComponent<InputControl>().RoundTimeCounting;
             RoundTimeMax = DataControl.GetComponent<InputControl>().RoundTimeCounting;
-            b = false;
+            firstUpdate = false;
         }
 
 
