@@ -32,7 +32,7 @@ public class InputTests
             (KeyCode.F1, 0, 1), (KeyCode.F2, 0, 2), (KeyCode.F3, 0, 3) };
         foreach (var (key, player, test) in keys)
         {
-            Engine.Hold(key, 0.02f);
+            Engine.Hold(key, Time.deltaTime);
             Assert.Equal((player, test), (input.PlayerInput, input.TestInput));
             Engine.Step();
             Assert.Equal((0, 0), (input.PlayerInput, input.TestInput));
